@@ -50,10 +50,12 @@ namespace InstallUtils
             {
                 String configFile = session.CustomActionData["Location"];
                 session.Log(string.Format(@"Installing from {0}.", configFile));
-                // If configFileName is null here, the concatenation yields the directory plus a
-                // trailing backslash, which ImportSettings treats as a non-empty path and then
-                // fails File.Exists on.
-                configFileName = Path.GetDirectoryName(configFile) + @"\" + configFileName;
+                // The settings file is looked for beside the msi; with no settings file name,
+                // configFileName stays null and nothing is imported.
+                if (configFileName != null)
+                {
+                    configFileName = Path.GetDirectoryName(configFile) + @"\" + configFileName;
+                }
             }
             string exePath = data["ExePath"];
             session.Log(@"Running InstallCredProv(""{0}"", ""{1}"")", configFileName, exePath);

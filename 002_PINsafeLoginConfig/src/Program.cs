@@ -26,7 +26,7 @@ namespace PINsafeLoginConfig
             {
                 // Disposed on every path, whether settings are imported, the window runs or an
                 // error is shown.
-                using (LoginSettings loginSettings = new LoginSettings ())
+                using (EvlaBex.LoginSettings loginSettings = new EvlaBex.LoginSettings ())
                 {
                     // When Valid is false, nothing is imported and no window opens; only the
                     // permissions message is shown.
