@@ -60,9 +60,9 @@ namespace Tests
 		[Fact]
 		public void TheUserCacheShowsItsStringsAndLockAndIsUnlockedAndDeleted()
 		{
-			// The path CredentialCache builds: CommonApplicationData, "\PINsafeGINA" twice, then
-			// "PINsafe_<user>.cache"; each record is an int deleted flag and 64 UTF-16 characters.
-			string cacheFile = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\PINsafeGINA\PINsafeGINAPINsafe_cachetest.cache";
+			// The path CredentialCache builds: CommonApplicationData, "\PINsafeGINA", then
+			// "\PINsafe_<user>.cache"; each record is an int deleted flag and 64 UTF-16 characters.
+			string cacheFile = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\PINsafeGINA\PINsafe_cachetest.cache";
 			using (var writer = new BinaryWriter(File.Create(cacheFile)))
 			{
 				writer.Write(3L);

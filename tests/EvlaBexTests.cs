@@ -98,7 +98,16 @@ namespace Tests
 		}
 
 		[Fact]
-		public void DeleteSettingsRemovesTheCompanyKeyOnlyWhenItHoldsNoValues()
+		public void RegistryFolderCreatesAMissingKeyOnlyWhenAskedTo()
+		{
+			using (RegistryFolder folder = RegistryFolder.FolderFromClasses(@"CLSID\{RegistryFolderTests}", true, false)) Assert.False(folder.Valid);
+			using (RegistryFolder folder = RegistryFolder.FolderFromUser(@"SOFTWARE\RegistryFolderTests", true, false)) Assert.False(folder.Valid);
+			Assert.False(Programs.Exists(Registry.ClassesRoot, @"CLSID\{RegistryFolderTests}"));
+			Assert.False(Programs.Exists(Registry.CurrentUser, @"SOFTWARE\RegistryFolderTests"));
+		}
+
+		[Fact]
+		public void DeleteSettingsRemovesTheCompanyKeyOnlyWhenItHoldsNothingElse()
 		{
 			using (var settings = new LoginSettings()) settings.Server = "x";
 			LoginSettings.DeleteSettings();
@@ -112,6 +121,13 @@ namespace Tests
 
 			using (RegistryKey software = Registry.LocalMachine.OpenSubKey("SOFTWARE", true)) software.DeleteSubKeyTree("CydaLix");
 			LoginSettings.DeleteSettings();
+
+			using (var settings = new LoginSettings()) settings.Server = "x";
+			Registry.LocalMachine.CreateSubKey(@"SOFTWARE\CydaLix\Other").Close();
+			LoginSettings.DeleteSettings();
+			Assert.False(Programs.Exists(Registry.LocalMachine, Programs.SettingsKey));
+			Assert.True(Programs.Exists(Registry.LocalMachine, @"SOFTWARE\CydaLix\Other"));
+			using (RegistryKey software = Registry.LocalMachine.OpenSubKey("SOFTWARE", true)) software.DeleteSubKeyTree("CydaLix");
 		}
 	}
 }

@@ -243,9 +243,8 @@ namespace InstallUtils
 				folder.SetString("ParameterMessageFile", dllPath);
 				// TypesSupported 3 combines the error (1) and warning (2) event types.
 				folder.SetInt("CategoryCount", 1);
-				// Unlike the other registry writers, no Save is called here.
 				folder.SetInt("TypesSupported", 3);
-
+				folder.Save();
 			}
 		}
 

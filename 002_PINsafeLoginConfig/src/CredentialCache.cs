@@ -118,7 +118,7 @@ namespace PINsafeLoginConfig
             CheckCacheFolder ();
 
             string usernameFolder = GetFolderForUsername (username);
-            return string.Format (CACHE_FILE_TEMPLATE, applicationDataFolder, APPDATA_FOLDER, usernameFolder);
+            return string.Format (CACHE_FILE_TEMPLATE, applicationDataFolder, "\\", usernameFolder);
         }
 
         private static void CheckCacheFolder ()

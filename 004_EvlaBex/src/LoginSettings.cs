@@ -104,9 +104,9 @@ namespace EvlaBex
                             // uninstall can run repeatedly.
                             subKey.DeleteSubKeyTree(CRED_PROV_KEY, false);
                             subKey.Flush();
-                            // Only values are counted, not subkeys. Under Registry.DeleteSubKey,
-                            // deleting CydaLix throws if another subkey still exists beneath it.
-                            swivelEmpty = (subKey.ValueCount == 0);
+                            // DeleteSubKey throws on a key that still has subkeys, so those count
+                            // as well as values.
+                            swivelEmpty = (subKey.ValueCount == 0 && subKey.SubKeyCount == 0);
                         }
                     }
                     if (swivelEmpty)

@@ -19,21 +19,19 @@ namespace EvlaBex
 		}
 
 		/// <summary>
-		/// Opens the registry key specified under the classes root, creating it if it does not exist
+		/// Opens the registry key specified under the classes root, creating it if requested
 		/// </summary>
 		public static RegistryFolder FolderFromClasses(string name, bool writeable = true, bool create = true)
 		{
-			// The create argument is ignored here; the key is always created if missing.
-			return new RegistryFolder(Registry.ClassesRoot, name, writeable, true);
+			return new RegistryFolder(Registry.ClassesRoot, name, writeable, create);
 		}
 
 		/// <summary>
-		/// Opens the registry key specified under the current user hive, creating it if it does not exist
+		/// Opens the registry key specified under the current user hive, creating it if requested
 		/// </summary>
 		public static RegistryFolder FolderFromUser(string name, bool writeable = true, bool create = true)
 		{
-			// As with FolderFromClasses, create is ignored and the key is always created.
-			return new RegistryFolder(Registry.CurrentUser, name, writeable, true);
+			return new RegistryFolder(Registry.CurrentUser, name, writeable, create);
 		}
 
 		/// <summary>
