@@ -48,13 +48,13 @@ namespace InstallUtils
                     : null;
             if (data.ContainsKey("Location"))
             {
-                String configFile = session.CustomActionData["Location"];
-                session.Log(string.Format(@"Installing from {0}.", configFile));
+                string msiPath = data["Location"];
+                session.Log(string.Format(@"Installing from {0}.", msiPath));
                 // The settings file is looked for beside the msi; with no settings file name,
                 // configFileName stays null and nothing is imported.
                 if (configFileName != null)
                 {
-                    configFileName = Path.GetDirectoryName(configFile) + @"\" + configFileName;
+                    configFileName = Path.GetDirectoryName(msiPath) + @"\" + configFileName;
                 }
             }
             string exePath = data["ExePath"];
@@ -207,30 +207,30 @@ namespace InstallUtils
 
 		private static void SetCredentialProvider()
 		{
-			using (RegistryFolder folder1 = RegistryFolder.FolderFromLocalMachine(CRED_PROV_KEY, true, true))
+			using (RegistryFolder providerFolder = RegistryFolder.FolderFromLocalMachine(CRED_PROV_KEY, true, true))
 			{
-				folder1.SetDefault(PROVIDER_NAME);
-				folder1.Save();
+				providerFolder.SetDefault(PROVIDER_NAME);
+				providerFolder.Save();
 			}
 			// The same GUID is registered both as a credential provider and as a provider filter.
-			using (RegistryFolder folder2 = RegistryFolder.FolderFromLocalMachine(CRED_PROV_FILTER_KEY, true, true))
+			using (RegistryFolder filterFolder = RegistryFolder.FolderFromLocalMachine(CRED_PROV_FILTER_KEY, true, true))
 			{
-				folder2.SetDefault(PROVIDER_NAME);
-				folder2.Save();
+				filterFolder.SetDefault(PROVIDER_NAME);
+				filterFolder.Save();
 			}	
 		}
 
 		private static void UnregisterCredentialProvider()
 		{
-			using (RegistryFolder folder1 = RegistryFolder.FolderFromLocalMachine(CRED_PROVS_KEY, true, true))
+			using (RegistryFolder providersFolder = RegistryFolder.FolderFromLocalMachine(CRED_PROVS_KEY, true, true))
 			{
-				folder1.DeleteSubFolder(FILTER_GUID, true);
-				folder1.Save();
+				providersFolder.DeleteSubFolder(FILTER_GUID, true);
+				providersFolder.Save();
 			}
-			using (RegistryFolder folder2 = RegistryFolder.FolderFromLocalMachine(CRED_PROV_FILTERS_KEY, true, true))
+			using (RegistryFolder filtersFolder = RegistryFolder.FolderFromLocalMachine(CRED_PROV_FILTERS_KEY, true, true))
 			{
-				folder2.DeleteSubFolder(FILTER_GUID, true);
-				folder2.Save();
+				filtersFolder.DeleteSubFolder(FILTER_GUID, true);
+				filtersFolder.Save();
 			}
 		}
 

@@ -117,8 +117,8 @@ namespace PINsafeLoginConfig
         {
             CheckCacheFolder ();
 
-            string usernameFolder = GetFolderForUsername (username);
-            return string.Format (CACHE_FILE_TEMPLATE, applicationDataFolder, "\\", usernameFolder);
+            string escapedUsername = EscapeUsername (username);
+            return string.Format (CACHE_FILE_TEMPLATE, applicationDataFolder, "\\", escapedUsername);
         }
 
         private static void CheckCacheFolder ()
@@ -132,7 +132,7 @@ namespace PINsafeLoginConfig
             }
         }
 
-        private static string GetFolderForUsername (string username)
+        private static string EscapeUsername (string username)
         {
             // Special chars replaced by _ escape sequences
             return username.Replace ("\"", "_s")

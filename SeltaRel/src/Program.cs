@@ -7,11 +7,11 @@ namespace SeltaRel {
 		private static int Main(string[] args) {
 			// clean args
 			bool fUninstall = false;
-			bool forceSettings = false;
+			bool deleteSettings = false;
 
 			string installerPath = Application.ExecutablePath;
 
-			string serverUrl = null;
+			string settingsFileName = null;
 
 			if (args != null && args.Length > 0) {
 				// Arguments shorter than two characters are dropped, including a one-character
@@ -26,7 +26,7 @@ namespace SeltaRel {
 								if (arg.Length > 2) {
 									switch (Char.ToLower(arg[2])) {
 										case 'f':
-											forceSettings = true;
+											deleteSettings = true;
 											break;
 									}
 								}
@@ -38,7 +38,7 @@ namespace SeltaRel {
 									if (result == DialogResult.Cancel) {
 										return 1;
 									}
-									forceSettings = result == DialogResult.Yes;
+									deleteSettings = result == DialogResult.Yes;
 								}
 								break;
 							default:
@@ -46,8 +46,8 @@ namespace SeltaRel {
 						}
 					}
 					else {
-						if (serverUrl == null) {
-							serverUrl = arg;
+						if (settingsFileName == null) {
+							settingsFileName = arg;
 						}
 					}
 				}
@@ -55,8 +55,8 @@ namespace SeltaRel {
 
 			// Exit code is 0 on success, 1 on failure.
 			return fUninstall
-				? (InstallUtils.CustomActions.UninstallCredentialProvider(forceSettings, installerPath) ? 0 : 1)
-				: (InstallUtils.CustomActions.InstallCredentialProvider(serverUrl, installerPath) ? 0 : 1);
+				? (InstallUtils.CustomActions.UninstallCredentialProvider(deleteSettings, installerPath) ? 0 : 1)
+				: (InstallUtils.CustomActions.InstallCredentialProvider(settingsFileName, installerPath) ? 0 : 1);
 		}
 	}
 }
