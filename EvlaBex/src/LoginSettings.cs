@@ -516,7 +516,7 @@ namespace EvlaBex
         /// <summary>
         /// returns a int setting from a settings file element or a default value if missing, empty or if the element is missing entirely
         /// </summary>
-        private static int GetElementInt(System.Xml.XmlElement settingsElem, string ns, string elemName, int defInt)
+        private static int GetElementInt(XmlElement settingsElem, string ns, string elemName, int defInt)
         {
             if (!int.TryParse(GetElementValue(settingsElem, ns, elemName, defInt.ToString(CultureInfo.InvariantCulture)), out int value))
             {
@@ -528,7 +528,7 @@ namespace EvlaBex
         /// <summary>
         /// returns a bool setting from a settings file elementor a default value if missing, empty or if the element is missing entirely
         /// </summary>
-        private static bool GetElementBool(System.Xml.XmlElement settingsElem, string ns, string elemName, bool defaultBool)
+        private static bool GetElementBool(XmlElement settingsElem, string ns, string elemName, bool defaultBool)
         {
             if (!bool.TryParse(GetElementValue(settingsElem, ns, elemName, defaultBool.ToString()), out bool value))
             {
@@ -540,7 +540,7 @@ namespace EvlaBex
         /// <summary>
         /// returns the value of a settings file element or the default value if missing or empty or if the element is missing entirely
         /// </summary>
-        private static string GetElementValue(System.Xml.XmlElement settingsElem, string ns, string elemName, string defaultValue)
+        private static string GetElementValue(XmlElement settingsElem, string ns, string elemName, string defaultValue)
         {
             // An element that is present but empty returns "" rather than the default, because
             // only a missing element yields null. The int and bool callers then fall back to their

@@ -58,8 +58,7 @@ namespace EvlaBex
 			try
 			{
 				key = baseKey.OpenSubKey(name, writeable);
-				// The non-short-circuit & is harmless here because both operands are plain bools.
-				if (key == null & create)
+				if (key == null && create)
 				{
 					// CreateSubKey always opens the key writable, whatever the writeable argument
 					// was.
