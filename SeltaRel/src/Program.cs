@@ -15,7 +15,7 @@ namespace SeltaRel {
 
 			if (args != null && args.Length > 0) {
 				// Arguments shorter than two characters are dropped, including a one-character
-				// server address.
+				// settings file name.
 				foreach (string arg in args.Where(arg => arg != null && arg.Length > 1)) {
 					if (arg.StartsWith("-")) {
 						switch (Char.ToLower(arg[1])) {
